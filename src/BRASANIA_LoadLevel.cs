@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using GM;
+using static GM;
 
 [System.Serializable]
 public class BRASANIA_LoadLevel : MonoBehaviour {
