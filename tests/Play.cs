@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using VoxelBusters.NativePlugins;
+using Xunit;
+
+// The game keeps static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts each test as a fresh install, and reads what the host shows.</summary>
+static class Play
+{
+    public static StringWriter Out;
+    public static StringWriter Log;
+
+    /// <summary>No saved prefs, no kept objects, the game's static data as at a first launch.</summary>
+    public static void Fresh(string prefsFile = null)
+    {
+        if (brasaniaPlayfabManager.Instance != null)
+        {
+            UnityEngine.Object.Destroy(brasaniaPlayfabManager.Instance.gameObject);
+        }
+        Engine.LoadPrefs(prefsFile);
+        GM.GAMESTATE_CURRENT = GameState.mainmenu;
+        typeof(GameData.Shop).TypeInitializer.Invoke(null, null);
+        typeof(NPBinding).TypeInitializer.Invoke(null, null);
+        UnityEngine.Random.InitState(7);
+        Out = new StringWriter();
+        Log = new StringWriter();
+        Console.SetOut(Out);
+        Console.SetError(Log);
+        Levels.Register();
+    }
+
+    /// <summary>A fresh install that has loaded Game and shows the main menu.</summary>
+    public static void Game()
+    {
+        Fresh();
+        Application.LoadLevel("Game");
+        Engine.Advance(0.1f);
+    }
+
+    public static void Tap(params string[] names)
+    {
+        foreach (string name in names)
+        {
+            Assert.StartsWith("Tapped", Engine.Tap(name));
+        }
+    }
+
+    /// <summary>The screen line of the active object of this name, or null.</summary>
+    public static string Line(string name)
+    {
+        return Engine.Screen().Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(name + " "));
+    }
+
+    public static T Get<T>(string name) where T : class
+    {
+        return Engine.objects.First(o => o.name == name).GetComponent<T>();
+    }
+
+    public static int Count(this StringWriter writer, string text)
+    {
+        return writer.ToString().Split(text).Length - 1;
+    }
+}
