@@ -185,6 +185,11 @@ public class brasania_GameLogic : MonoBehaviour
             }
         }
 
+        if (m_enemyScript != null && m_txtOpponentRaceTime != null)
+        {
+            m_txtOpponentRaceTime.text = string.Format("{0:0.000}", m_enemyScript.m_RaceTime);
+        }
+
         if (m_enemyScript != null && m_imgOpponentBar != null)
         {
             float b = Mathf.Clamp((m_enemyScript.m_MPF.distance / m_enemyScript.m_Track.GetCurveLength(0)), 0f,1f);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,16 @@ static class Play
     public static StringWriter Out;
     public static StringWriter Log;
 
+    /// <summary>What PlayerPrefs hold once the game's static data is first read on a new install.</summary>
+    static readonly Dictionary<string, object> firstLaunch = FirstLaunch();
+
+    static Dictionary<string, object> FirstLaunch()
+    {
+        PlayerPrefs.DeleteAll();
+        Assert.NotEmpty(GameData.Shop.BOATS);
+        return new Dictionary<string, object>(PlayerPrefs.values);
+    }
+
     /// <summary>No saved prefs, no kept objects, the game's static data as at a first launch.</summary>
     public static void Fresh(string prefsFile = null)
     {
@@ -21,10 +32,15 @@ static class Play
         {
             UnityEngine.Object.Destroy(brasaniaPlayfabManager.Instance.gameObject);
         }
+        PlayerPrefs.DeleteAll();
+        foreach (var pair in firstLaunch)
+        {
+            PlayerPrefs.values[pair.Key] = pair.Value;
+        }
         Engine.LoadPrefs(prefsFile);
         GM.GAMESTATE_CURRENT = GameState.mainmenu;
-        typeof(GameData.Shop).TypeInitializer.Invoke(null, null);
-        typeof(NPBinding).TypeInitializer.Invoke(null, null);
+        NPBinding.GameServices = new GameServices();
+        NPBinding.Billing = new Billing();
         UnityEngine.Random.InitState(7);
         Out = new StringWriter();
         Log = new StringWriter();

@@ -243,13 +243,12 @@ namespace UnityEngine
     /// <summary>Kept in memory; read from and saved to the file that the host names.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static string file;
 
         internal static void Load(string path)
         {
             file = path;
-            values.Clear();
             if (path == null || !File.Exists(path))
             {
                 return;
