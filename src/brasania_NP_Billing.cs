@@ -15,6 +15,12 @@ public class brasania_NP_Billing : MonoBehaviour
         Billing.DidReceiveTransactionInfoEvent += HandleDidReceiveTransactionInfoEvent;
     }
 
+    void OnDisable()
+    {
+        Billing.DidFinishProductsRequestEvent -= HandleDidFinishProductsRequestEvent;
+        Billing.DidReceiveTransactionInfoEvent -= HandleDidReceiveTransactionInfoEvent;
+    }
+
     void HandleDidReceiveTransactionInfoEvent(BillingTransaction[] _finishedTransactions, string _error)
     {
         Debug.Log(string.Format("Billing transaction finished. Error = {0}.", _error));
