@@ -93,8 +93,8 @@ namespace VoxelBusters.NativePlugins
     {
         class Root
         {
-            public BillingSettings Billing;
-            public GameServicesSettings GameServicesSettings;
+            public BillingSettings Billing { get; set; }
+            public GameServicesSettings GameServicesSettings { get; set; }
         }
 
         static readonly Root settings = JsonSerializer.Deserialize<Root>(
