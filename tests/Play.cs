@@ -65,6 +65,14 @@ static class Play
         }
     }
 
+    /// <summary>From the main menu, a race with no throttle and no shifts, to its end.</summary>
+    public static void Race()
+    {
+        Tap("Play", "Race");
+        Engine.Advance(40f);
+        Assert.Equal(GameState.game_end, GM.GAMESTATE_CURRENT);
+    }
+
     /// <summary>The screen line of the active object of this name, or null.</summary>
     public static string Line(string name)
     {

@@ -50,8 +50,7 @@ public class RaceTests
     {
         Play.Game();
         Level1.Score = 5f;
-        Play.Tap("Play", "Race");
-        Engine.Advance(40f);
+        Play.Race();
         Assert.Equal("EndHeader \"YOU LOST\"", Play.Line("EndHeader"));
         Assert.Equal("EndCredits \"+50\"", Play.Line("EndCredits"));
         Assert.Equal(150, GameData.Currencies.Credits);

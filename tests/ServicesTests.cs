@@ -12,13 +12,6 @@ public class ServicesTests
         get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
     }
 
-    static void Race()
-    {
-        Play.Tap("Play", "Race");
-        Engine.Advance(40f);
-        Assert.Equal(GameState.game_end, GM.GAMESTATE_CURRENT);
-    }
-
     [Fact]
     public void J8_PacksShowTheirPricesAndTheUnpaidStoreAddsNothing()
     {
@@ -64,7 +57,7 @@ public class ServicesTests
         Play.Tap("ShareApp");
         Assert.Contains("[share] Check out " + GameData.GameName, Play.Out.ToString());
         Assert.Contains("(screenshot attached)", Play.Out.ToString());
-        Race();
+        Play.Race();
         Play.Tap("ShareScore");
         float time = Play.Get<brasania_ShiftRacing>("PlayerBoat").m_RaceTime;
         Assert.Contains("[share] Can you beat my time of " + time + " in " + GameData.GameName, Play.Out.ToString());
@@ -77,7 +70,7 @@ public class ServicesTests
         Play.Tap("Leaderboard");
         Assert.True(NPBinding.GameServices.LocalUser.IsAuthenticated);
         Assert.Equal(0, Play.Out.Count("[leaderboard"));
-        Race();
+        Play.Race();
         Play.Get<brasania_GameLogic>("GameLogic").Restart();
         Engine.Advance(0.1f);
         Play.Tap("Leaderboard", "Achievements");

@@ -160,8 +160,7 @@ public class WorldTests
     public void J15_RestartStartsANewRaceKeepingCreditsAndOneManager()
     {
         Play.Game();
-        Play.Tap("Play", "Race");
-        Engine.Advance(40f);
+        Play.Race();
         Play.Tap("Restart");
         Assert.Equal("Credits \"150 Cr\"", Play.Line("Credits"));
         Assert.Single(Engine.objects, o => o.name == "PlayfabManager");
