@@ -119,7 +119,7 @@ public static class Levels
 
         GameObject store = Panel("StorePanel", canvas, GameState.mainmenu_store);
         store.GetComponent<RectTransform>().anchoredPosition = new Vector2(800f, 0f);
-        Tween(store, UGUI_iTween.TweenProperty.x, new Vector3(0f, 0f, 0f)).m_GameStates = new[] { GameState.mainmenu_store };
+        Tween(store, UGUI_iTween.TweenProperty.x, new Vector3(0f, 0f, 0f), GameState.mainmenu_store);
         store.GetComponent<UGUI_iTween>().m_Trigger = UGUI_iTween.TweenTrigger.gamestate;
         Btn("Prev", store).onClick.AddListener(() => shop.ChangeBoat(-1));
         Btn("Next", store).onClick.AddListener(() => shop.ChangeBoat(1));
@@ -129,9 +129,9 @@ public static class Levels
         shop.m_btnLockTweens = SlideIn(buyBoat.gameObject);
         GameObject logo = Ui("Logo", store);
         logo.AddComponent<Image>();
-        shop.m_Logo = SlideIn(logo);
-        shop.m_btnPlayTween = SlideIn(StateButton("Go", store, GameState.mainmenu_levelselection).gameObject);
-        shop.m_btnTune = SlideIn(StateButton("Tune", store, GameState.mainmenu_upgrades).gameObject);
+        shop.m_Logo = SlideIn(logo, GameState.mainmenu_store);
+        shop.m_btnPlayTween = SlideIn(StateButton("Go", store, GameState.mainmenu_levelselection).gameObject, GameState.mainmenu_store);
+        shop.m_btnTune = SlideIn(StateButton("Tune", store, GameState.mainmenu_upgrades).gameObject, GameState.mainmenu_store);
         billing.m_txtPrices = new Text[4];
         int[] packs = { 1000, 4000, 10000, 30000 };
         for (int i = 0; i < packs.Length; i++)
@@ -168,6 +168,7 @@ public static class Levels
         StateButton("Back", upgradesPanel, GameState.mainmenu_store);
 
         GameObject levels = Panel("LevelsPanel", canvas, GameState.mainmenu_levelselection);
+        ToggleGroup levelGroup = levels.AddComponent<ToggleGroup>();
         for (int i = 0; i < GameData.PLAYER.Campaign.LEVELS.Length; i++)
         {
             int idx = i;
@@ -175,6 +176,7 @@ public static class Levels
             brasania_LevelSelectionbutton button = level.AddComponent<brasania_LevelSelectionbutton>();
             button.m_LevelIdx = i;
             button.m_tgl = level.AddComponent<Toggle>();
+            button.m_tgl.group = levelGroup;
             button.m_tgl.onValueChanged.AddListener(on =>
             {
                 if (on)
@@ -185,6 +187,7 @@ public static class Levels
             button.m_txtBest = Label("Best", level);
             button.m_Lock = Ui("Lock", level);
             button.m_Lock.AddComponent<Image>();
+            button.m_Lock.SetActive(i > 0);
             button.m_LevelNumber = Label("Number", level, (i + 1).ToString()).gameObject;
         }
         StateButton("Race", levels, GameState.game_start).onClick.AddListener(() => brasania_TimerSystem.Instance.SubtractFromCurrent(1));
@@ -269,20 +272,21 @@ public static class Levels
         return panel;
     }
 
-    static UGUI_iTween Tween(GameObject go, UGUI_iTween.TweenProperty property, Vector3 target)
+    /// <summary>A tween to the target, run forward by Start in these states and back in any other.</summary>
+    static UGUI_iTween Tween(GameObject go, UGUI_iTween.TweenProperty property, Vector3 target, params GameState[] states)
     {
         UGUI_iTween tween = go.AddComponent<UGUI_iTween>();
         tween.m_TweenProperty = property;
         tween.m_TargetPos = target;
-        tween.m_GameStates = new GameState[0];
+        tween.m_GameStates = states;
         return tween;
     }
 
-    /// <summary>A store button that waits below the screen until the shop slides it up.</summary>
-    static UGUI_iTween SlideIn(GameObject go)
+    /// <summary>A store button that waits below the screen until the shop, or Start in these states, slides it up.</summary>
+    static UGUI_iTween SlideIn(GameObject go, params GameState[] states)
     {
         go.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, -400f);
-        return Tween(go, UGUI_iTween.TweenProperty.y, new Vector3(0f, -150f, 0f));
+        return Tween(go, UGUI_iTween.TweenProperty.y, new Vector3(0f, -150f, 0f), states);
     }
 
     static MegaPathFollow Follower(GameObject boat, MegaShape track)

@@ -29,7 +29,13 @@ public class GarageTests
     public void J5_TheShopWrapsShowsOneModelAndSellsALockedBoat()
     {
         Play.Game();
-        Play.Tap("Store", "Prev");
+        Play.Tap("Store");
+        Engine.Advance(0.5f);
+        Assert.Equal("BuyBoat [image] [button] at (0, -400)", Play.Line("BuyBoat"));
+        Assert.Equal("Logo [image] at (0, -150)", Play.Line("Logo"));
+        Assert.Equal("Go [image] [button] at (0, -150)", Play.Line("Go"));
+        Assert.Equal("Tune [image] [button] at (0, -150)", Play.Line("Tune"));
+        Play.Tap("Prev");
         Assert.Equal("Price \"1000 Cr\"", Play.Line("Price"));
         Assert.True(Play.Get<Transform>("Model19").gameObject.activeSelf);
         Assert.False(Play.Get<Transform>("Model0").gameObject.activeSelf);
@@ -120,6 +126,7 @@ public class GarageTests
         Assert.Equal("Level2 [toggle off, not interactable]", Play.Line("Level2"));
         Assert.True(Play.Get<brasania_LevelSelectionbutton>("Level2").m_Lock.activeSelf);
         Assert.False(Play.Get<brasania_LevelSelectionbutton>("Level2").m_LevelNumber.activeSelf);
+        Assert.False(Play.Get<brasania_LevelSelectionbutton>("Level1").m_Lock.activeSelf);
         Assert.Equal("Level2 is not interactable.", Engine.Tap("Level2"));
 
         GameData.PLAYER.Campaign.LEVELS[0].DidWin = 1;
@@ -133,7 +140,10 @@ public class GarageTests
 
         Play.Tap("Level2");
         Assert.Equal(1, GameData.PLAYER.Campaign.m_CurrentLevelIdx);
-        Play.Tap("Race");
+        Play.Tap("Level1");
+        Assert.Equal(0, GameData.PLAYER.Campaign.m_CurrentLevelIdx);
+        Assert.Equal("Level2 [toggle off]", Play.Line("Level2"));
+        Play.Tap("Level2", "Race");
         brasania_ShiftRacingAI opponent = Play.Get<brasania_ShiftRacingAI>("OpponentBoat");
         Assert.True(opponent.m_Boats[2].activeSelf);
         Assert.False(opponent.m_Boats[1].activeSelf);

@@ -2,6 +2,7 @@
 // only the members that src/ and the host call.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -92,12 +93,28 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
+    /// <summary>Toggles that allow one of them on at a time.</summary>
+    public class ToggleGroup : MonoBehaviour
+    {
+        internal void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle other in Engine.behaviours.OfType<Toggle>().ToArray())
+            {
+                if (other.group == this && other != toggle)
+                {
+                    other.isOn = false;
+                }
+            }
+        }
+    }
+
     public class Toggle : Selectable
     {
         bool value;
+        public ToggleGroup group;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
-        /// <summary>As in the engine, a new value raises onValueChanged.</summary>
+        /// <summary>As in the engine, a new value turns the group's other toggles off, then raises onValueChanged.</summary>
         public bool isOn
         {
             get { return value; }
@@ -106,6 +123,10 @@ namespace UnityEngine.UI
                 if (value != this.value)
                 {
                     this.value = value;
+                    if (value && group != null)
+                    {
+                        group.NotifyToggleOn(this);
+                    }
                     onValueChanged.Invoke(value);
                 }
             }
