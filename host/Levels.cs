@@ -119,8 +119,7 @@ public static class Levels
 
         GameObject store = Panel("StorePanel", canvas, GameState.mainmenu_store);
         store.GetComponent<RectTransform>().anchoredPosition = new Vector2(800f, 0f);
-        Tween(store, UGUI_iTween.TweenProperty.x, new Vector3(0f, 0f, 0f), GameState.mainmenu_store);
-        store.GetComponent<UGUI_iTween>().m_Trigger = UGUI_iTween.TweenTrigger.gamestate;
+        Tween(store, UGUI_iTween.TweenProperty.x, new Vector3(0f, 0f, 0f), GameState.mainmenu_store).m_Trigger = UGUI_iTween.TweenTrigger.gamestate;
         Btn("Prev", store).onClick.AddListener(() => shop.ChangeBoat(-1));
         Btn("Next", store).onClick.AddListener(() => shop.ChangeBoat(1));
         shop.m_txtPrice = Label("Price", store);
