@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using PlayFab;
@@ -6,7 +7,11 @@ using PlayFab.ClientModels;
 public class brasaniaPlayfabPlayer : MonoBehaviour {
     public Text m_txtUserId;
 
-    private void Start( ) {
+    private IEnumerator Start( ) {
+        // The manager's login answers later; both calls below need its PlayFabId.
+        while (brasaniaPlayfabManager.Instance != null && string.IsNullOrEmpty(brasaniaPlayfabManager.Instance.PlayFabId)) {
+            yield return null;
+        }
         GetUserData();
         UpdatePlayerInfo();
     }

@@ -158,7 +158,16 @@ public class ServicesTests
         Engine.Advance(0.1f);
         Assert.Single(Engine.objects, o => o.name == "PlayfabManager");
         Assert.Equal(id, brasaniaPlayfabManager.Instance.PlayFabId);
+        Assert.Equal("UserId \"" + id + "\"", Play.Line("UserId"));
+
+        // A level that starts while the login has not answered yet shows the id once it does.
+        brasaniaPlayfabManager.Instance.PlayFabId = null;
+        Play.Get<brasania_GameLogic>("GameLogic").Restart();
+        Engine.Advance(0.1f);
+        Assert.Equal("UserId \"\"", Play.Line("UserId"));
+        brasaniaPlayfabManager.Instance.Login();
         Assert.Contains("(existing account)", Play.Log.ToString());
+        Engine.Advance(0.1f);
         Assert.Equal("UserId \"" + id + "\"", Play.Line("UserId"));
 
         Play.Tap("Multiplayer");
