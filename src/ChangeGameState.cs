@@ -19,6 +19,7 @@ public class ChangeGameState : MonoBehaviour
 				public ChangeTrigger m_Trigger;
 				public GameState m_GameState;
 				public float m_ChangeStateDelay;
+				bool m_Started;
 
     // Use this for initialization
     void Start()
@@ -48,14 +49,19 @@ public class ChangeGameState : MonoBehaviour
             default:
                 break;
         }
+        m_Started = true;
     }
 
     /// <summary>
-    /// OnEnable runs before Start, so on first activation the start and delay triggers fire here
-    /// and again in Start. Later re-enables fire only here.
+    /// OnEnable runs before Start, so on first activation the start and delay triggers are left to
+    /// Start. Later re-enables fire only here.
     /// </summary>
     void OnEnable()
     {
+        if (!m_Started)
+        {
+            return;
+        }
         switch (m_Trigger)
         {
             case ChangeTrigger.none:
@@ -96,7 +102,7 @@ public class ChangeGameState : MonoBehaviour
     {
         if (m_Trigger == ChangeTrigger.ontriggerexit)
         {
-            Debug.Log(this.transform.parent.name +" exit "+_col.name);
+            Debug.Log((this.transform.parent != null ? this.transform.parent.name : this.name) +" exit "+_col.name);
             if (_col.tag.Equals("Player"))
             {
                 GM.EM.Do_ChangeGameState(m_GameState);

@@ -42,13 +42,19 @@ public class WorldTests
     public void ChangeGameStateFiresOnStartAfterItsDelayAndOnlyForThePlayer()
     {
         Play.Game();
-        Make<ChangeGameState>("Starter", c => { c.m_Trigger = ChangeGameState.ChangeTrigger.start; c.m_GameState = GameState.mainmenu_settings; });
+        var starter = Make<ChangeGameState>("Starter", c => { c.m_Trigger = ChangeGameState.ChangeTrigger.start; c.m_GameState = GameState.mainmenu_settings; });
+        Engine.Advance(0.1f);
         Assert.Equal(GameState.mainmenu_settings, GM.GAMESTATE_CURRENT);
+        Assert.Equal(1, Play.Log.Count("Change state to mainmenu_settings"));
+        starter.gameObject.SetActive(false);
+        starter.gameObject.SetActive(true);
+        Assert.Equal(2, Play.Log.Count("Change state to mainmenu_settings"));
         Make<ChangeGameState>("Delayed", c => { c.m_Trigger = ChangeGameState.ChangeTrigger.delay; c.m_GameState = GameState.mainmenu_tutorial; c.m_ChangeStateDelay = 1f; });
         Engine.Advance(0.9f);
         Assert.Equal(GameState.mainmenu_settings, GM.GAMESTATE_CURRENT);
         Engine.Advance(0.2f);
         Assert.Equal(GameState.mainmenu_tutorial, GM.GAMESTATE_CURRENT);
+        Assert.Equal(1, Play.Log.Count("Change state to mainmenu_tutorial"));
 
         var zone = Make<ChangeGameState>("Zone", c => { c.m_Trigger = ChangeGameState.ChangeTrigger.ontriggerexit; c.m_GameState = GameState.game_fail; });
         zone.transform.SetParent(new GameObject("Buoys").transform);
@@ -63,6 +69,11 @@ public class WorldTests
         zone.m_GameState = GameState.game_correct;
         Engine.Call(zone, "OnTriggerEnter", boat);
         Assert.Equal(GameState.game_correct, GM.GAMESTATE_CURRENT);
+        zone.transform.SetParent(null);
+        zone.m_Trigger = ChangeGameState.ChangeTrigger.ontriggerexit;
+        zone.m_GameState = GameState.game_end;
+        Engine.Call(zone, "OnTriggerExit", boat);
+        Assert.Equal(GameState.game_end, GM.GAMESTATE_CURRENT);
     }
 
     [Fact]
