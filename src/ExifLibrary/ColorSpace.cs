@@ -9,6 +9,6 @@ namespace ExifLibrary
 		/// Stored as ushort; sRGB is 1.
 		/// </summary>
 		sRGB = 1,
-		Uncalibrated = 0xfff
+		Uncalibrated = 0xffff
 	}
 }
