@@ -76,9 +76,12 @@ public class UGUI_iTween : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // This runs for every trigger type. A panel whose current state is in m_GameStates moves
-        // to m_TargetPos, otherwise it moves back to m_StartPos.
-        EM_OnChangedGameState(GM.GAMESTATE_CURRENT);
+        // This runs for every trigger type but start, which only tweens forward below. A panel whose
+        // current state is in m_GameStates moves to m_TargetPos, otherwise it moves back to m_StartPos.
+        if (m_Trigger != TweenTrigger.start)
+        {
+            EM_OnChangedGameState(GM.GAMESTATE_CURRENT);
+        }
 
         switch (m_Trigger)
         {
