@@ -21,6 +21,11 @@ public class ToggleOnGameState : MonoBehaviour
         EM_OnChangedGameState(GM.GAMESTATE_CURRENT);
     }
 
+    void OnDestroy()
+    {
+        GM.EM.OnChangedGameState -= EM_OnChangedGameState;
+    }
+
     void EM_OnChangedGameState(GameState _newState)
     {
         if (m_Target == null)

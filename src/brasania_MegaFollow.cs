@@ -13,6 +13,11 @@ public class brasania_MegaFollow : MonoBehaviour
         GM.EM.OnChangedGameState += HandleOnChangedGameState;
     }
 
+    void OnDestroy()
+    {
+        GM.EM.OnChangedGameState -= HandleOnChangedGameState;
+    }
+
     void HandleOnChangedGameState(GameState _newState)
     {
         switch (_newState)

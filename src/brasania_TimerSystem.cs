@@ -87,7 +87,7 @@ public class brasania_TimerSystem : MonoBehaviour
 	{
 		if(m_CurrentValue < m_MaxValue)
 		{
-			m_CurrentValue++;
+			m_CurrentValue = System.Math.Min(m_CurrentValue + _val, m_MaxValue);
 			PlayerPrefs.SetInt(m_PP_CurrentKey, m_CurrentValue);
 			PlayerPrefs.Save();
 		}
