@@ -4,7 +4,7 @@ using Xunit;
 public class GarageTests
 {
     [Fact]
-    public void J4_CreditsFollowEveryChangeAndAdsShowWhileShowAdsIsOne()
+    public void CreditsFollowEveryChangeAndAdsShowWhileShowAdsIsOne()
     {
         Play.Game();
         Assert.Equal(1, Play.Out.Count("interstitial"));
@@ -26,7 +26,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J5_TheShopWrapsShowsOneModelAndSellsALockedBoat()
+    public void TheShopWrapsShowsOneModelAndSellsALockedBoat()
     {
         Play.Game();
         Play.Tap("Store");
@@ -78,7 +78,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J6_UpgradesSpendCreditsAndTheBarsFollow()
+    public void UpgradesSpendCreditsAndTheBarsFollow()
     {
         Play.Game();
         Assert.Equal(new[] { 30, 60, 80, 100, 120 }, GameData.Shop.BOATS[19].Gears);
@@ -117,7 +117,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void J7_LevelsUnlockByWinsAndTheChosenOneIsRaced()
+    public void LevelsUnlockByWinsAndTheChosenOneIsRaced()
     {
         Play.Game();
         Play.Tap("Play");

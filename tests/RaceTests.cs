@@ -9,7 +9,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void J3_RaceCountsDownRunsBothBoatsAndPaysAtTheEnd()
+    public void RaceCountsDownRunsBothBoatsAndPaysAtTheEnd()
     {
         Play.Game();
         Play.Tap("Play", "Level1", "Race");

@@ -13,7 +13,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J8_PacksShowTheirPricesAndTheUnpaidStoreAddsNothing()
+    public void PacksShowTheirPricesAndTheUnpaidStoreAddsNothing()
     {
         Play.Game();
         Play.Tap("Store");
@@ -51,7 +51,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J9_SharingPrintsTheGameAndTheLastRaceTime()
+    public void SharingPrintsTheGameAndTheLastRaceTime()
     {
         Play.Game();
         Play.Tap("ShareApp");
@@ -64,7 +64,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J10_SignInThenTheLeaderboardShowsTheRaceTime()
+    public void SignInThenTheLeaderboardShowsTheRaceTime()
     {
         Play.Game();
         Play.Tap("Leaderboard");
@@ -98,7 +98,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J11_ARaceSpendsEnergyAndFromFullStartsTheCountdown()
+    public void ARaceSpendsEnergyAndFromFullStartsTheCountdown()
     {
         Play.Game();
         brasania_TimerSystem energy = brasania_TimerSystem.Instance;
@@ -146,7 +146,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void J13_PlayFabLogsInKeepsOneManagerAndStartsAGame()
+    public void PlayFabLogsInKeepsOneManagerAndStartsAGame()
     {
         Play.Game();
         string id = brasaniaPlayfabManager.Instance.PlayFabId;

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void J1_SplashFadesThenGameShowsMainMenuWithAnAd()
+    public void SplashFadesThenGameShowsMainMenuWithAnAd()
     {
         Play.Fresh();
         Program.Start(null);
@@ -30,9 +30,9 @@ public class StartTests
     }
 
     [Fact]
-    public void J17_QuitSavesPrefsThatTheNextRunReads()
+    public void QuitSavesPrefsThatTheNextRunReads()
     {
-        string file = Path.Combine(Path.GetTempPath(), "j17-playerprefs.txt");
+        string file = Path.Combine(Path.GetTempPath(), "quit-playerprefs.txt");
         File.Delete(file);
         Play.Fresh(file);
         Program.Start(file);

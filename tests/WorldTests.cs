@@ -16,7 +16,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J2_EachButtonChangesTheStateAndShowsJustItsPanel()
+    public void EachButtonChangesTheStateAndShowsJustItsPanel()
     {
         Play.Game();
         string[] panels = { "MainMenu", "StorePanel", "UpgradesPanel", "LevelsPanel", "HudPanel", "EndPanel" };
@@ -94,7 +94,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J12_EnemiesPoolSpawnInPlayLeaveParticlesAndClearOnTheMenu()
+    public void EnemiesPoolSpawnInPlayLeaveParticlesAndClearOnTheMenu()
     {
         Play.Game();
         brasania_EnemySpawner spawner = brasania_EnemySpawner.Instance;
@@ -129,7 +129,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J14_CameraWakesAndTheRescueBoatFollowTheRace()
+    public void CameraWakesAndTheRescueBoatFollowTheRace()
     {
         Play.Game();
         SmoothFollow follow = Play.Get<SmoothFollow>("Camera");
@@ -168,7 +168,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J15_RestartStartsANewRaceKeepingCreditsAndOneManager()
+    public void RestartStartsANewRaceKeepingCreditsAndOneManager()
     {
         Play.Game();
         Play.Race();
@@ -180,7 +180,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J16_LoadLevelOnAStateAdditivelyThenChangesStateAndUsesTheLoadingScene()
+    public void LoadLevelOnAStateAdditivelyThenChangesStateAndUsesTheLoadingScene()
     {
         Play.Game();
         Engine.RegisterLevel("Extra", () => new GameObject("ExtraThing"));
