@@ -23,7 +23,7 @@ public class brasania_GameLogic : MonoBehaviour
     public float m_CurrentSpeed;
     public Text m_txtCountDown;
     public Text m_txtEndHeader;
-    int m_PrePredits;
+    int m_PreCredits;
 
     public brasania_ShiftRacing m_PlayerScript;
     public brasania_ShiftRacingAI m_enemyScript;
@@ -45,7 +45,7 @@ public class brasania_GameLogic : MonoBehaviour
 
     void HandleOnChangedGameState(GameState _newState)
     {
-        m_PrePredits = GameData.Currencies.Credits;
+        m_PreCredits = GameData.Currencies.Credits;
         switch (_newState)
         {
             case GameState.mainmenu:
@@ -165,9 +165,9 @@ public class brasania_GameLogic : MonoBehaviour
 
     void Update()
     {
-        if (m_PrePredits != GameData.Currencies.Credits)
+        if (m_PreCredits != GameData.Currencies.Credits)
         {
-            m_PrePredits = GameData.Currencies.Credits;
+            m_PreCredits = GameData.Currencies.Credits;
             updateCredits(); 
         }
 
