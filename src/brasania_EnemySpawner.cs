@@ -47,7 +47,7 @@ public class brasania_EnemySpawner : MonoBehaviour {
         m_EnemiePool = new GameObject[m_MaxEnemies];
 
         for (int i = 0; i < m_MaxEnemies; i++) {
-            m_EnemiePool[i] = Instantiate(m_PFB_Enemy) as GameObject;
+            m_EnemiePool[i] = Instantiate(m_PFB_Enemy);
             m_EnemiePool[i].SetActive(false);
             m_EnemiePool[i].transform.SetParent(transform);
             yield return null;

@@ -46,7 +46,7 @@ public class brasania_PSPool : MonoBehaviour
         m_PSPool = new GameObject[m_MaxItems];
         for (int i = 0; i < m_MaxItems; i++)
         {
-            m_PSPool[i] = (GameObject)GameObject.Instantiate(m_PFB_PS);
+            m_PSPool[i] = GameObject.Instantiate(m_PFB_PS);
             m_PSPool[i].SetActive(false);
             m_PSPool[i].transform.SetParent(transform);
             yield return null;
