@@ -180,8 +180,7 @@ public class brasania_GameLogic : MonoBehaviour
 
             if (m_imgPlayerBar != null)
             {
-                float a = Mathf.Clamp((m_PlayerScript.m_MPF.distance / m_PlayerScript.m_Track.GetCurveLength(0)), 0f,1f);
-                m_imgPlayerBar.fillAmount = a;
+                m_imgPlayerBar.fillAmount = Mathf.Clamp((m_PlayerScript.m_MPF.distance / m_PlayerScript.m_Track.GetCurveLength(0)), 0f,1f);
             }
         }
 
@@ -192,8 +191,7 @@ public class brasania_GameLogic : MonoBehaviour
 
         if (m_enemyScript != null && m_imgOpponentBar != null)
         {
-            float b = Mathf.Clamp((m_enemyScript.m_MPF.distance / m_enemyScript.m_Track.GetCurveLength(0)), 0f,1f);
-            m_imgOpponentBar.fillAmount = b;
+            m_imgOpponentBar.fillAmount = Mathf.Clamp((m_enemyScript.m_MPF.distance / m_enemyScript.m_Track.GetCurveLength(0)), 0f,1f);
         }
     }
 
