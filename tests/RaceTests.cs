@@ -93,10 +93,10 @@ public class RaceTests
         brasania_ShiftRacingAI opponent = Play.Get<brasania_ShiftRacingAI>("OpponentBoat");
         Assert.Equal(Level1.Gears, opponent.m_Speeds);
         opponent.m_MPF.speed = 0.75f * opponent.m_Speeds[0];
-        Engine.Advance(1f / 30f);
+        Engine.Advance(Engine.Step);
         Assert.Equal(0, opponent.m_CurrentGear);
         opponent.m_MPF.speed = 0.85f * opponent.m_Speeds[0];
-        Engine.Advance(1f / 30f);
+        Engine.Advance(Engine.Step);
         Assert.Equal(1, opponent.m_CurrentGear);
 
         opponent.ChangeGears(10);

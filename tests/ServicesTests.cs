@@ -105,7 +105,7 @@ public class ServicesTests
         Assert.Equal("Energy [image]", Play.Line("Energy"));
         Play.Tap("Play", "Race");
         Assert.Equal(4, energy.m_CurrentValue);
-        Assert.InRange(PlayerPrefs.GetInt(energy.m_PP_NextKey, 0) - Now, 1795, 1800);
+        Assert.InRange(PlayerPrefs.GetInt(energy.m_PP_NextKey, 0) - Now, energy.m_RegenInterval - 5, energy.m_RegenInterval);
         int next = energy.m_NextRegen;
         energy.SubtractFromCurrent(1);
         Assert.Equal(next, energy.m_NextRegen);
@@ -128,7 +128,7 @@ public class ServicesTests
         Assert.Equal(4, brasania_TimerSystem.Instance.m_CurrentValue);
         Engine.Advance(1f);
         Assert.Equal(5, brasania_TimerSystem.Instance.m_CurrentValue);
-        Assert.Equal(Now - 3600 + 3 * 1800, PlayerPrefs.GetInt("brasania_mathbrain_energy_next", 0), 2.0);
+        Assert.Equal(Now - 3600 + 3 * brasania_TimerSystem.Instance.m_RegenInterval, PlayerPrefs.GetInt("brasania_mathbrain_energy_next", 0), 2.0);
         brasania_TimerSystem.Instance.AddToCurrent(1);
         Assert.Equal(5, brasania_TimerSystem.Instance.m_CurrentValue);
     }
